@@ -122,9 +122,9 @@ public class Node : MonoBehaviour {
 
             if (transform.position.y <= Play_Song.Instance.end_pos.position.y)
             {
-                // At the end line, practice mode plays the note itself, while other modes stop the
-                // song until the player presses.
-                if (Play_Song.Instance.My_Mode == Game_Control.Type_Mode.Practice)
+                // At the end line, autoplay plays the note itself, while play mode stops the song
+                // until the player presses.
+                if (Play_Song.Instance.My_Mode == Play_Song.Mode_Type.autoplay)
                 {
                     My_state = State_Node.Finish;
                     Play_Song.Instance.Time_delay = Play_Song.Instance.Time_current - TimeAppear;

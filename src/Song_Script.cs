@@ -147,12 +147,12 @@ public class Song_Script : MonoBehaviour
                 case 2:
                     Control_Script.Instance.List_Song[AreaSonglist].Like.sprite = Like.sprite;
                     Control_Script.Instance.List_Song[AreaSonglist].Is_Like = !Is_Like;
-                    Is_Like = !Is_Like;
                     if (Is_State == Song_State.Unlock)
                     {
                         Control_Script.Instance.My_song[Control_Script.Instance.List_Song[AreaSonglist].AreaMysong - 1].Like.sprite = Like.sprite;
                         Control_Script.Instance.My_song[Control_Script.Instance.List_Song[AreaSonglist].AreaMysong - 1].Is_Like = !Is_Like;
                     }
+                    Is_Like = !Is_Like;
                     gameObject.SetActive(false);
                     Like.sprite = Control_Script.Instance.Like[0];
                     break;
@@ -297,8 +297,7 @@ public class Song_Script : MonoBehaviour
                 Control_Script.Instance.List_Song[AreaSonglist].Buy.SetActive(false);
                 break;
         }
-
-
+        Control_Script.Instance.MyMusic.ScaleSize(Control_Script.Instance.My_song.Count);
     }
 
     public void PlayMusic()

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Rect: a size.
+namespace UnityEngine
+{
+    public struct Rect
+    {
+        public float width, height;
+    }
+}
