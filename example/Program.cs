@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// The start: loads MainMenu, then reads a player's actions from standard input, one a line.
+/// </summary>
+public static class Program
+{
+    const float Frame_time = 1 / 60f;
+
+    static void Main()
+    {
+        Scenes.Start();
+        Console.WriteLine("MainMenu loaded. Actions: wait SECONDS, show, like|buy|play songs|mine|favorites N, press KEY, scroll VALUE, mouse down|exit, mode, pause, stop, replay, back");
+        string line;
+        while ((line = Console.ReadLine()) != null)
+            Do(line);
+    }
+
+    /// <summary>Runs one action; an action other than wait and show is followed by a frame.</summary>
+    public static void Do(string line)
+    {
+        string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        try
+        {
+            if (w.Length == 0)
+                return;
+            if (w[0] == "wait")
+            {
+                for (int i = (int)Math.Round(Number(w[1]) * 60); i > 0; i--)
+                    EngineLoop.Frame(Frame_time);
+                return;
+            }
+            if (w[0] == "show")
+            {
+                Console.Write(Scenes.Current == "MainMenu" ? Show_menu() : Show_play());
+                return;
+            }
+            string scene = Scenes.Current;
+            Act(w);
+            EngineLoop.Frame(Frame_time);
+            // A scene loaded at the end of that frame starts in the next.
+            if (scene != Scenes.Current)
+                EngineLoop.Frame(Frame_time);
+        }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentOutOfRangeException || e is NullReferenceException)
+        {
+            Console.WriteLine("can't read \"" + line + "\"");
+        }
+    }
+
+    static float Number(string text)
+    {
+        return float.Parse(text, CultureInfo.InvariantCulture);
+    }
+
+    static void Act(string[] w)
+    {
+        Play_Song song = Scenes.Current == "GamePlay" ? Play_Song.Instance : null;
+        switch (w[0] + (w.Length > 1 && w[0] == "mouse" ? " " + w[1] : ""))
+        {
+            case "like": Card(w).LikeSong(); break;
+            case "buy": Card(w).BuySong(); break;
+            case "play": Card(w).PlayMusic(); break;
+            case "press":
+                EventTrigger trigger = Scenes.Keys.Find(k => k.name == w[1]).GetComponent<EventTrigger>();
+                trigger.OnPointerDown(new PointerEventData());
+                EngineLoop.Frame(Frame_time);
+                trigger.OnPointerUp(new PointerEventData());
+                break;
+            case "scroll": Scenes.Scroll_bar.value = Number(w[1]); break;
+            case "mouse down": Scenes.Keyboard.gameObject.SendMessage("OnMouseDown"); break;
+            case "mouse exit": Scenes.Keyboard.gameObject.SendMessage("OnMouseExit"); break;
+            case "mode": song.Tran_mode(Scenes.Mode_button); break;
+            case "pause": song.Pause_Play(Scenes.Pause_button); break;
+            case "stop": song.Play_Stop(); break;
+            case "replay": song.Reset(); break;
+            case "back": song.Back(); break;
+            default: throw new FormatException();
+        }
+    }
+
+    static Song_Script Card(string[] w)
+    {
+        Control_Script c = Scenes.Current == "MainMenu" ? Control_Script.Instance : null;
+        List<Song_Script> list = w[1] == "songs" ? c.List_Song : w[1] == "mine" ? c.My_song : w[1] == "favorites" ? c.Favorite : null;
+        return list[int.Parse(w[2]) - 1];
+    }
+
+    static string Show_menu()
+    {
+        Control_Script c = Control_Script.Instance;
+        string text = List("songs", c.List_Song, c.SongMusic) + List("mine", c.My_song, c.MyMusic) + List("favorites", c.Favorite, c.FavoriteMusic);
+        return text + "no-ads popup: " + (UIMenu.instance.NoAds.activeSelf ? "open" : "closed") + "\nkeyboard x: " + Scenes.Key_Broad.position.x.ToString("0.00") + "\n";
+    }
+
+    static string List(string title, List<Song_Script> cards, List_RenderSize size)
+    {
+        string text = title + " (width " + size.rctTranform.rect.width + "):\n";
+        for (int i = 0; i < cards.Count; i++)
+        {
+            Song_Script s = cards[i];
+            int lit = Array.FindAll(s.Stars, star => star.sprite == Control_Script.Instance.Star[0]).Length;
+            text += "  " + (i + 1) + ". ID " + s.ID + " " + s.Name_Song + " - " + s.Name_Singer
+                + (s.Buy.activeSelf ? ", locked" : ", " + lit + " stars")
+                + (s.Like.sprite == Control_Script.Instance.Like[0] ? ", liked" : ", not liked")
+                + (s.gameObject.activeSelf ? "" : ", hidden") + "\n";
+        }
+        return text;
+    }
+
+    static string Show_play()
+    {
+        Play_Song p = Play_Song.Instance;
+        string text = "time " + p.Time_current.ToString("0.00") + ", score " + p.Score + ", mode " + p.My_Mode + ", state " + p.gameState + ", time scale " + Time.timeScale
+            + "\nkeyboard x " + Scenes.Key_Broad.position.x.ToString("0.00") + ", scrollbar " + Scenes.Scroll_bar.value.ToString("0.00") + ", next key";
+        foreach (Key_node key in Scenes.Keys)
+        {
+            Sprite sprite = key.GetComponent<UnityEngine.UI.Image>().sprite;
+            if (sprite == GameParameter.instance.backKey || sprite == GameParameter.instance.whiteKey)
+                text += " " + key.name;
+        }
+        text += "\n";
+        foreach (Directory tile in p.List_target)
+            foreach (Node node in tile.List_Node)
+                text += "  note on key " + node.KeyNode.name + " at x " + node.transform.position.x.ToString("0.00") + ", y " + node.transform.position.y.ToString("0.00") + ", " + node.My_state + "\n";
+        text += "arrow: " + (p.Left.activeSelf ? "left" : p.Right.activeSelf ? "right" : "none") + ", notes " + UIGamePlay.instance.Node_txt.text + "\n";
+        if (p.Finish_obj.activeSelf)
+            text += "finished: " + p.Score_txt.text + ", " + p.SongName_txt.text + " - " + p.SingerName_txt.text + ", bar " + p.Finish_obj.GetComponent<PopWinGame>().Fill_score.fillAmount.ToString("0.00")
+                + ", stars saved " + Play_Song.Star + " (\"" + PlayerPrefs.GetString(Play_Song.ID) + "\")\n";
+        return text;
+    }
+}
