@@ -63,7 +63,11 @@ public static class Program
         switch (w[0] + (w.Length > 1 && w[0] == "mouse" ? " " + w[1] : ""))
         {
             case "like": Card(w).LikeSong(); break;
-            case "buy": Card(w).BuySong(); break;
+            case "buy":
+                // The Buy button shows only on a locked card.
+                if (Card(w).Buy.activeSelf)
+                    Card(w).BuySong();
+                break;
             case "play": Card(w).PlayMusic(); break;
             case "press":
                 EventTrigger trigger = Scenes.Keys.Find(k => k.name == w[1]).GetComponent<EventTrigger>();

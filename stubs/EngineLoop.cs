@@ -62,7 +62,7 @@ namespace UnityEngine
             behaviours.RemoveAll(b => b == null);
         }
 
-        /// <summary>A new engine, for tests: every object goes, time runs, Unity Ads is not set up.</summary>
+        /// <summary>A new engine: every object goes, time runs, Unity Ads is not set up; saved values stay.</summary>
         public static void Reset()
         {
             foreach (GameObject go in objects.ToArray())
@@ -71,7 +71,6 @@ namespace UnityEngine
             tweens.Clear();
             timers.Clear();
             Time.timeScale = 1;
-            PlayerPrefs.DeleteAll();
             Advertisement.isInitialized = false;
             SceneManager.pending = null;
         }
