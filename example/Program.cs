@@ -46,9 +46,9 @@ public static class Program
             if (scene != Scenes.Current)
                 EngineLoop.Frame(Frame_time);
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentOutOfRangeException || e is NullReferenceException)
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentOutOfRangeException)
         {
-            Console.WriteLine("can't read \"" + line + "\"");
+            Console.WriteLine("can't do \"" + line + "\" here");
         }
     }
 
@@ -59,7 +59,8 @@ public static class Program
 
     static void Act(string[] w)
     {
-        Play_Song song = Scenes.Current == "GamePlay" ? Play_Song.Instance : null;
+        bool play = Scenes.Current == "GamePlay";
+        Play_Song song = Play_Song.Instance;
         switch (w[0] + (w.Length > 1 && w[0] == "mouse" ? " " + w[1] : ""))
         {
             case "like": Card(w).LikeSong(); break;
@@ -70,7 +71,7 @@ public static class Program
                 break;
             case "play": Card(w).PlayMusic(); break;
             case "press":
-                EventTrigger trigger = Scenes.Keys.Find(k => k.name == w[1]).GetComponent<EventTrigger>();
+                EventTrigger trigger = Scenes.Keys[88 - int.Parse(w[1])].GetComponent<EventTrigger>();
                 trigger.OnPointerDown(new PointerEventData());
                 EngineLoop.Frame(Frame_time);
                 trigger.OnPointerUp(new PointerEventData());
@@ -78,20 +79,24 @@ public static class Program
             case "scroll": Scenes.Scroll_bar.value = Number(w[1]); break;
             case "mouse down": Scenes.Keyboard.gameObject.SendMessage("OnMouseDown"); break;
             case "mouse exit": Scenes.Keyboard.gameObject.SendMessage("OnMouseExit"); break;
-            case "mode": song.Tran_mode(Scenes.Mode_button); break;
-            case "pause": song.Pause_Play(Scenes.Pause_button); break;
-            case "stop": song.Play_Stop(); break;
-            case "replay": song.Reset(); break;
-            case "back": song.Back(); break;
+            case "mode" when play: song.Tran_mode(Scenes.Mode_button); break;
+            case "pause" when play: song.Pause_Play(Scenes.Pause_button); break;
+            case "stop" when play: song.Play_Stop(); break;
+            case "replay" when play: song.Reset(); break;
+            case "back" when play: song.Back(); break;
             default: throw new FormatException();
         }
     }
 
     static Song_Script Card(string[] w)
     {
-        Control_Script c = Scenes.Current == "MainMenu" ? Control_Script.Instance : null;
-        List<Song_Script> list = w[1] == "songs" ? c.List_Song : w[1] == "mine" ? c.My_song : w[1] == "favorites" ? c.Favorite : null;
-        return list[int.Parse(w[2]) - 1];
+        Control_Script c = Control_Script.Instance;
+        List<Song_Script> list = w[1] == "songs" ? c.List_Song : w[1] == "mine" ? c.My_song : c.Favorite;
+        Song_Script card = list[int.Parse(w[2]) - 1];
+        // Only a card shown on the menu can be tapped.
+        if (Scenes.Current != "MainMenu" || (w[1] != "songs" && w[1] != "mine" && w[1] != "favorites") || !card.gameObject.activeSelf)
+            throw new FormatException();
+        return card;
     }
 
     static string Show_menu()
@@ -109,9 +114,9 @@ public static class Program
             Song_Script s = cards[i];
             int lit = Array.FindAll(s.Stars, star => star.sprite == Control_Script.Instance.Star[0]).Length;
             text += "  " + (i + 1) + ". ID " + s.ID + " " + s.Name_Song + " - " + s.Name_Singer
-                + (s.Buy.activeSelf ? ", locked" : ", " + lit + " stars")
+                + (s.Buy.activeSelf ? ", locked" : ", unlocked, " + lit + " stars")
                 + (s.Like.sprite == Control_Script.Instance.Like[0] ? ", liked" : ", not liked")
-                + (s.gameObject.activeSelf ? "" : ", hidden") + "\n";
+                + (s.gameObject.activeSelf ? ", shown" : ", hidden") + "\n";
         }
         return text;
     }

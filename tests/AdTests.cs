@@ -11,8 +11,8 @@ public class AdTests : GameTest
     public void J11_ads_load_at_start_and_again_after_each_show()
     {
         Do("wait 2.5");
-        Assert.True(AdManager.IsReady());
-        Assert.True(AdManager.IsReadySkip());
+        Assert.True(AdManager.interstitial.isLoaded);
+        Assert.True(AdManager.rewardBasedVideo.isLoaded);
         InterstitialAdControl shown = AdManager.interstitial;
         AdManager.ShowAdUnit();
         Assert.NotSame(shown, AdManager.interstitial);
