@@ -20,72 +20,79 @@ public static class Program
             Do(line);
     }
 
-    /// <summary>Runs one action; an action other than wait and show is followed by a frame.</summary>
+    /// <summary>
+    /// Runs one action; an action other than wait and show is followed by a frame. A line is read
+    /// whole before the game is touched, so a fault in the game is not taken for a misread line.
+    /// </summary>
     public static void Do(string line)
     {
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        Action action;
         try
         {
-            if (w.Length == 0)
-                return;
-            if (w[0] == "wait")
-            {
-                for (int i = (int)Math.Round(Number(w[1]) * 60); i > 0; i--)
-                    EngineLoop.Frame(Frame_time);
-                return;
-            }
-            if (w[0] == "show")
-            {
-                Console.Write(Scenes.Current == "MainMenu" ? Show_menu() : Show_play());
-                return;
-            }
-            string scene = Scenes.Current;
-            Act(w);
-            EngineLoop.Frame(Frame_time);
-            // A scene loaded at the end of that frame starts in the next.
-            if (scene != Scenes.Current)
-                EngineLoop.Frame(Frame_time);
+            action = w.Length == 0 ? () => { } : Read(w);
         }
         catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentOutOfRangeException)
         {
             Console.WriteLine("can't do \"" + line + "\" here");
+            return;
         }
+        action();
     }
 
-    static float Number(string text)
-    {
-        return float.Parse(text, CultureInfo.InvariantCulture);
-    }
-
-    static void Act(string[] w)
+    static Action Read(string[] w)
     {
         bool play = Scenes.Current == "GamePlay";
         Play_Song song = Play_Song.Instance;
         switch (w[0] + (w.Length > 1 && w[0] == "mouse" ? " " + w[1] : ""))
         {
-            case "like": Card(w).LikeSong(); break;
+            case "wait":
+                int frames = (int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) * 60);
+                return () =>
+                {
+                    for (int i = 0; i < frames; i++)
+                        EngineLoop.Frame(Frame_time);
+                };
+            case "show": return () => Console.Write(play ? Show_play() : Show_menu());
+            case "like": return Then(Card(w).LikeSong);
             case "buy":
+                Song_Script locked = Card(w);
                 // The Buy button shows only on a locked card.
-                if (Card(w).Buy.activeSelf)
-                    Card(w).BuySong();
-                break;
-            case "play": Card(w).PlayMusic(); break;
+                return Then(() => { if (locked.Buy.activeSelf) locked.BuySong(); });
+            case "play": return Then(Card(w).PlayMusic);
             case "press":
                 EventTrigger trigger = Scenes.Keys[88 - int.Parse(w[1])].GetComponent<EventTrigger>();
-                trigger.OnPointerDown(new PointerEventData());
-                EngineLoop.Frame(Frame_time);
-                trigger.OnPointerUp(new PointerEventData());
-                break;
-            case "scroll": Scenes.Scroll_bar.value = Number(w[1]); break;
-            case "mouse down": Scenes.Keyboard.gameObject.SendMessage("OnMouseDown"); break;
-            case "mouse exit": Scenes.Keyboard.gameObject.SendMessage("OnMouseExit"); break;
-            case "mode" when play: song.Tran_mode(Scenes.Mode_button); break;
-            case "pause" when play: song.Pause_Play(Scenes.Pause_button); break;
-            case "stop" when play: song.Play_Stop(); break;
-            case "replay" when play: song.Reset(); break;
-            case "back" when play: song.Back(); break;
+                return Then(() =>
+                {
+                    trigger.OnPointerDown(new PointerEventData());
+                    EngineLoop.Frame(Frame_time);
+                    trigger.OnPointerUp(new PointerEventData());
+                });
+            case "scroll":
+                float value = float.Parse(w[1], CultureInfo.InvariantCulture);
+                return Then(() => Scenes.Scroll_bar.value = value);
+            case "mouse down": return Then(() => Scenes.Keyboard.gameObject.SendMessage("OnMouseDown"));
+            case "mouse exit": return Then(() => Scenes.Keyboard.gameObject.SendMessage("OnMouseExit"));
+            case "mode" when play: return Then(() => song.Tran_mode(Scenes.Mode_button));
+            case "pause" when play: return Then(() => song.Pause_Play(Scenes.Pause_button));
+            case "stop" when play: return Then(song.Play_Stop);
+            case "replay" when play: return Then(song.Reset);
+            case "back" when play: return Then(song.Back);
             default: throw new FormatException();
         }
+    }
+
+    /// <summary>The action, then a frame; a scene loaded at the end of that frame starts in the next.</summary>
+    static Action Then(Action act)
+    {
+        return () =>
+        {
+            string scene = Scenes.Current;
+            act();
+            EngineLoop.Frame(Frame_time);
+            if (scene != Scenes.Current)
+                EngineLoop.Frame(Frame_time);
+        };
     }
 
     static Song_Script Card(string[] w)

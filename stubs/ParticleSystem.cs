@@ -1,10 +1,8 @@
-// Stand-in for UnityEngine.ParticleSystem: counts its plays; no renderer runs here.
+// Stand-in for UnityEngine.ParticleSystem: no renderer runs here, so a play shows nothing.
 namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        public int plays;
-
-        public void Play() { plays++; }
+        public void Play() { }
     }
 }
