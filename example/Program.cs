@@ -98,10 +98,12 @@ public static class Program
     static Song_Script Card(string[] w)
     {
         Control_Script c = Control_Script.Instance;
-        List<Song_Script> list = w[1] == "songs" ? c.List_Song : w[1] == "mine" ? c.My_song : c.Favorite;
+        if (Scenes.Current != "MainMenu")
+            throw new FormatException();
+        List<Song_Script> list = w[1] == "songs" ? c.List_Song : w[1] == "mine" ? c.My_song : w[1] == "favorites" ? c.Favorite : throw new FormatException();
         Song_Script card = list[int.Parse(w[2]) - 1];
         // Only a card shown on the menu can be tapped.
-        if (Scenes.Current != "MainMenu" || (w[1] != "songs" && w[1] != "mine" && w[1] != "favorites") || !card.gameObject.activeSelf)
+        if (!card.gameObject.activeSelf)
             throw new FormatException();
         return card;
     }

@@ -14,6 +14,7 @@ namespace UnityEngine
         {
             this.name = name;
             EngineLoop.objects.Add(this);
+            // Instantiate passes null to get a bare object, then attaches copies of the original's parts.
             if (components == null)
                 return;
             Attach(Array.IndexOf(components, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform());
