@@ -278,8 +278,8 @@ public class AdManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The failed callback is never invoked. When neither source is ready only a log line is
-    /// written and the action is not stored.
+    /// When neither source is ready a log line is written, the action is not stored and the
+    /// failed callback, if any, is invoked.
     /// </summary>
     public static void ShowRewardVideo(System.Action action, System.Action failed, string position = "")
     {
@@ -308,6 +308,10 @@ public class AdManager : MonoBehaviour
         else
         {
             Debug.Log("reward not ready");
+            if (failed != null)
+            {
+                failed();
+            }
         }
     }
 }

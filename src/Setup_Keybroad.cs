@@ -42,7 +42,7 @@ public class Setup_Keybroad : MonoBehaviour
 
 
         scrollHandle.value = 0.5f;
-        scrollHandle.size = canvasX / (widthHandle*m_Transform.localScale.x);
+        scrollHandle.size = canvasX / (widthHandle*Key_Broad.localScale.x);
 
         
 
@@ -114,7 +114,7 @@ public class Setup_Keybroad : MonoBehaviour
 
     public void SetupSizeScroll()
     {
-        scrollHandle.size = canvasX / (widthHandle * m_Transform.localScale.x);
+        scrollHandle.size = canvasX / (widthHandle * Key_Broad.localScale.x);
     }
 
 

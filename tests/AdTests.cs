@@ -10,6 +10,9 @@ public class AdTests : GameTest
     [Fact]
     public void J11_ads_load_at_start_and_again_after_each_show()
     {
+        bool failed = false;
+        AdManager.ShowRewardVideo(() => { }, () => failed = true);
+        Assert.True(failed);
         Do("wait 2.5");
         Assert.True(AdManager.interstitial.isLoaded);
         Assert.True(AdManager.rewardBasedVideo.isLoaded);
