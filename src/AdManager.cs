@@ -67,8 +67,7 @@ public class AdManager : MonoBehaviour
     {
         if(lastLevel == 2 && level == 1)
         {
-            int temp = PlayerPrefs.GetInt("HighestLevel");
-            if(temp >= 7)
+            if(PlayerPrefs.GetInt("HighestLevel") >= 7)
             {
                 ShowAdUnit();
             }

@@ -182,7 +182,7 @@ public class Node : MonoBehaviour {
         if (Direc.Notes.Count > 0)//Neu ton tai cac node cua bgm
         {
             if(Node_select)
-            for (int i = 0; i < Direc.Notes.Count; i--, i++)
+            for (int i = 0; i < Direc.Notes.Count;)
             {
                 // nodeID is offset by 21 to index List_Key, so nodeID 21 is the first key.
                 Play_Song.Instance.List_Key[Direc.Notes[i].nodeID - 21].Play_Node();

@@ -221,9 +221,8 @@ public class Play_Song : MonoBehaviour
                       direc);
         }
 
-        Tiledata_Re t = data.titledata[Index];
         // Only a count of 2 spawns a second note; any other value gives just the NodeId_1 note.
-        switch (t.CountNode_view)
+        switch (data.titledata[Index].CountNode_view)
         {
             case 2:
                 if (List_Key[data.titledata[Index].NodeId_2 - 21].My_self == Key_node.Node_type.Black)

@@ -143,8 +143,7 @@ namespace SDK.Api
 
         public string getRewardedAdsInfo()
         {
-            string reply = client.getRewardedAdsInfo();
-            return reply;
+            return client.getRewardedAdsInfo();
         }
         public void setRewardedVideoListener()
         {
