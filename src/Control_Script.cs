@@ -33,13 +33,13 @@ public class Control_Script : MonoBehaviour
         string[] lines = Resources.Load("Songs").ToString().Split('\n');
         for (int i = 1; i < lines.Length; i++)
         {
-            string[] s = lines[i].Trim().Split(',');
-            if (s.Length < 12)
+            string[] columns = lines[i].Trim().Split(',');
+            if (columns.Length < 12)
             {
                 continue;
             }
             Song_Script _Song = Instantiate(Card_Song, Song_Music.transform);
-            _Song.Load(int.Parse(s[0]), s[1], s[2], int.Parse(s[3]), int.Parse(s[4]), bool.Parse(s[5]), (Song_Script.Song_State)int.Parse(s[6]), (Song_Script.Type_Level)int.Parse(s[7]), s[8], int.Parse(s[9]), float.Parse(s[10], CultureInfo.InvariantCulture), 0, int.Parse(s[11]));
+            _Song.Load(int.Parse(columns[0]), columns[1], columns[2], int.Parse(columns[3]), int.Parse(columns[4]), bool.Parse(columns[5]), (Song_Script.Song_State)int.Parse(columns[6]), (Song_Script.Type_Level)int.Parse(columns[7]), columns[8], int.Parse(columns[9]), float.Parse(columns[10], CultureInfo.InvariantCulture), 0, int.Parse(columns[11]));
             _Song.AreaSonglist = List_Song.Count;
             _Song.Reload_data(Profile, Type_level, Like[0], Like[1], Star[1], Star[0]);
             List_Song.Add(_Song);

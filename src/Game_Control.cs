@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// One a scene: the scene's mode, the key sprites and scene changes. The first one to start also
+/// One per scene: the scene's mode, the key sprites and scene changes. The first one to start also
 /// starts the ads.
 /// </summary>
 public class Game_Control : MonoBehaviour

@@ -8,7 +8,7 @@ using Xunit;
 public class AdTests : GameTest
 {
     [Fact]
-    public void J11_ads_load_at_start_and_again_after_each_show()
+    public void Ads_load_at_start_and_again_after_each_show()
     {
         bool failed = false;
         AdManager.ShowRewardVideo(() => { }, () => failed = true);
@@ -50,7 +50,7 @@ public class AdTests : GameTest
     }
 
     [Fact]
-    public void J12_sdk_controls_pass_calls_to_the_client_and_raise_its_callbacks()
+    public void Sdk_controls_pass_calls_to_the_client_and_raise_its_callbacks()
     {
         BannerAdControl banner = new BannerAdControl();
         banner.showBanner(2);

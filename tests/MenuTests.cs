@@ -7,7 +7,7 @@ public class MenuTests : GameTest
     static string Saved(int id) { return PlayerPrefs.GetString(id + ""); }
 
     [Fact]
-    public void J1_cards_are_built_linked_and_sized_from_the_catalog()
+    public void Cards_are_built_linked_and_sized_from_the_catalog()
     {
         Assert.Equal(new[] { 0, 1, 2, 3 }, Menu.List_Song.Select(s => s.AreaSonglist));
         Assert.All(Menu.List_Song, s => Assert.Equal(0, s.Parent));
@@ -42,7 +42,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_liking_a_song_clones_a_favorite_and_mirrors_the_linked_cards()
+    public void Liking_a_song_clones_a_favorite_and_mirrors_the_linked_cards()
     {
         Do("like songs 2");
         Song_Script clone = Menu.Favorite[2];
@@ -81,7 +81,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_a_rewarded_video_unlocks_a_song_and_adds_it_to_my_songs()
+    public void A_rewarded_video_unlocks_a_song_and_adds_it_to_my_songs()
     {
         Do("wait 2.5", "buy songs 3", "wait 0.3");
         Song_Script card = Menu.List_Song[2];
@@ -114,7 +114,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J13_stars_rise_on_the_linked_cards_and_never_fall()
+    public void Stars_rise_on_the_linked_cards_and_never_fall()
     {
         Menu.List_Song[0].Update_star(2);
         Menu.List_Song[0].Update_star(1);

@@ -7,7 +7,7 @@ using Xunit;
 public class PlayTests : GameTest
 {
     [Fact]
-    public void J4_opening_a_song_loads_its_file()
+    public void Opening_a_song_loads_its_file()
     {
         Do("play songs 2");
         Assert.Equal("GamePlay", Scenes.Current);
@@ -38,7 +38,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J5_pressing_the_key_of_a_falling_note_scores_it()
+    public void Pressing_the_key_of_a_falling_note_scores_it()
     {
         Do("play songs 1", "wait 3.2", "press 49");
         Assert.Equal(3, Song.Score);
@@ -93,7 +93,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J6_the_keyboard_follows_the_notes_and_the_arrow_shows_the_target()
+    public void The_keyboard_follows_the_notes_and_the_arrow_shows_the_target()
     {
         Do("play songs 1", "wait 1", "scroll 1", "wait 0.1");
         Assert.True(Song.Left.activeSelf);
@@ -110,7 +110,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J7_autoplay_plays_the_song_to_its_end_from_a_pool_of_notes()
+    public void Autoplay_plays_the_song_to_its_end_from_a_pool_of_notes()
     {
         Do("play songs 1", "mode", "wait 12");
         Assert.Equal(Play_Song.Mode_Type.autoplay, Song.My_Mode);
@@ -122,7 +122,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J8_finishing_shows_the_score_and_saves_the_stars()
+    public void Finishing_shows_the_score_and_saves_the_stars()
     {
         Do("play songs 1");
         Song.Score = 60;
@@ -158,7 +158,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J9_pause_stop_replay_and_back()
+    public void Pause_stop_replay_and_back()
     {
         Do("play songs 1", "wait 1", "pause");
         Assert.Equal(0, Time.timeScale);
@@ -184,7 +184,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J10_the_scrollbar_moves_the_keyboard_unless_the_scroll_view_drags()
+    public void The_scrollbar_moves_the_keyboard_unless_the_scroll_view_drags()
     {
         Do("mouse down", "scroll 0.2", "press 40");
         Assert.False(Scenes.Keyboard.checkChangePosKeyBoard);
